@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+
+
+/// <summary>
+/// Has no members.
+/// </summary>
+public class Menus : MonoBehaviour {
+
+
+
+
+}
