@@ -1052,6 +1052,7 @@ SoundManager_Script._instance.gp_Sound_Stop();
 
 
 	private void showAds(){
+		AdsUtility.showAd (false);
 	}
 
 	// ***************************************** Game-External Functions ********************************************** //

@@ -377,7 +377,7 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases , RewardedV
     {
 
 
-        if (!inLevelSelection)
+        if (!inLevelSelection && !inLevelSelectionHalloween)
         {
             if (Input.GetKeyDown(KeyCode.Escape))
             {
@@ -386,16 +386,6 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases , RewardedV
                 AdsUtility.showExitAd();
             }
 
-        }
-        else if (!inLevelSelectionHalloween)
-        {
-            if (Input.GetKeyDown(KeyCode.Escape))
-            {
-
-                Debug.Log("Interstitial Call Sent Now Show Ad = AppExit Interstitial");
-                AdsUtility.showExitAd();
-
-            }
         }
         else
         {
@@ -602,6 +592,7 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases , RewardedV
         {
             SoundManager_Script._instance.buttonClickSound();
         }
+        MyGameConstants.HalloweenMode = false;
         main_menu_screen.SetActive(false);
         robotSelection.SetActive(true);
         robotSelectionHaloloween.SetActive(false);
@@ -616,6 +607,7 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases , RewardedV
         {
             SoundManager_Script._instance.buttonClickSound();
         }
+        MyGameConstants.HalloweenMode = true;
         main_menu_screen.SetActive(false);
         robotSelection.SetActive(false);
         robotSelectionHaloloween.SetActive(true);
