@@ -100,6 +100,7 @@ namespace UnityEngine
             foreach (Transform child in transform.children.ToList()) child.gameObject.DestroyTree();
             foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToList())
                 if (mb.awoken) mb.Call("OnDestroy");
+            foreach (Component c in components) c.destroyed = true;
             destroyed = true;
             transform.parent = null;
             Engine.roots.Remove(this);
@@ -126,8 +127,10 @@ namespace UnityEngine
         }
 
         // Calls the method on every script of this object, private ones too, with one optional argument.
+        // As in Unity, an inactive object gets no message.
         public void SendMessage(string methodName, object value = null)
         {
+            if (!activeInHierarchy) return;
             List<MonoBehaviour> receivers = components.OfType<MonoBehaviour>().Where(mb => mb.Has(methodName)).ToList();
             if (receivers.Count == 0) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name + "!");
             foreach (MonoBehaviour mb in receivers) mb.Call(methodName, value);
