@@ -8,9 +8,10 @@ public class GameplayTests : GameTest
     static string Id(int slot) { return PELDERIXInAppPurchases.instance.SKUS[slot].ID; }
     static Gameplay_Script_Handler G { get { return Gameplay_Script_Handler.gsh; } }
 
-    // Starts a level as the menu would, past its loading screen and objectives.
+    // Starts a level from the menu, past its loading screen and objectives.
     void Play(int level, bool halloween = false, bool ok = true)
     {
+        Load("MainMenu");
         MyGameConstants.HalloweenMode = halloween;
         PlayerPrefs.SetInt(halloween ? MyGameConstants.currentLevelPrefHalloween : MyGameConstants.currentLevelPref, level);
         PlayerPrefs.SetInt(MyGameConstants.EnergyBars, 6);
@@ -231,8 +232,6 @@ public class GameplayTests : GameTest
     public void J27_Complete_UnlocksTheNextLevelAndPaysXpOnce()
     {
         PlayerPrefs.SetInt(MyGameConstants.XP, 1000);
-        Menus_Script_Handler.msh = null;
-        Load("MainMenu");
         Play(2);
         PlayerPrefs.SetInt(MyGameConstants.unlockedLevelPref, 2);
         Run("send GamePlay AllEnemiesKilled", "send GamePlay AllEnemiesKilled", "wait 2.1");
@@ -257,7 +256,6 @@ public class GameplayTests : GameTest
     [Fact]
     public void J28_AfterTheLevel_RestartHomeAndNext()
     {
-        Load("MainMenu");
         Play(1);
         PlayerPrefs.SetInt(MyGameConstants.EnergyBars, 1);
         Run("send GamePlay restart_game_play");

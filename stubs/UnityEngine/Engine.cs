@@ -83,17 +83,14 @@ namespace UnityEngine
             for (float t = 0; t < seconds; t += FrameTime) Frame();
         }
 
+        // Runs a coroutine to its next yield: WaitForSeconds waits in scaled time, anything else a frame.
         internal static void Step(Coroutine c)
         {
             try
             {
-                while (c.steps.Count > 0)
+                if (c.routine.MoveNext())
                 {
-                    IEnumerator e = c.steps.Peek();
-                    if (!e.MoveNext()) { c.steps.Pop(); continue; }
-                    if (e.Current is WaitForSeconds w) { c.resumeAt = Time.time + w.seconds; c.resumeFrame = frame + 1; return; }
-                    if (e.Current is IEnumerator inner) { c.steps.Push(inner); continue; }
-                    c.resumeAt = 0;
+                    c.resumeAt = c.routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
                     c.resumeFrame = frame + 1;
                     return;
                 }
@@ -198,10 +195,9 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        static int level;
         public static int vSyncCount;
         public static int antiAliasing;
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; Debug.Log("[quality] level " + level); }
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { Debug.Log("[quality] level " + index); }
     }
 
     // A device: vibration is only printed.

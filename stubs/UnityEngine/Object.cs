@@ -117,6 +117,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+        // Inactive children are searched too.
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 
         public T[] GetComponentsInChildren<T>()
@@ -208,7 +209,7 @@ namespace UnityEngine
     public class Coroutine
     {
         internal MonoBehaviour owner;
-        internal Stack<IEnumerator> steps = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal float resumeAt;
         internal int resumeFrame;
     }
@@ -266,9 +267,7 @@ namespace UnityEngine
             {
                 ParameterInfo[] ps = m.GetParameters();
                 object[] args = ps.Length == 0 ? null : new[] { arg == null || ps[0].ParameterType.IsInstanceOfType(arg) ? arg : Convert.ChangeType(arg, ps[0].ParameterType, CultureInfo.InvariantCulture) };
-                object result = m.Invoke(this, args);
-                if (result is IEnumerator e && m.ReturnType == typeof(IEnumerator)) StartCoroutine(e);
-                return result;
+                return m.Invoke(this, args);
             }
             catch (Exception ex)
             {
@@ -285,8 +284,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;
             }
-            Coroutine c = new Coroutine { owner = this };
-            c.steps.Push(routine);
+            Coroutine c = new Coroutine { owner = this, routine = routine };
             Engine.routines.Add(c);
             Engine.Step(c);
             return c;
