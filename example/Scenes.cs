@@ -59,22 +59,23 @@ public static class Scenes
         {
             handler.characters[i] = Node(screen, "Character " + i, false);
         }
-        handler.lockedButton = Node(Path(screen, "Bg"), "Locked");
-        handler.selectButton = Node(Path(screen, "Bg"), "Select");
-        handler.unlockAllButton = Node(Path(screen, "Bg"), "UnlockAll");
-        Node(Path(screen, "Bg"), "WatchVideo");
-        handler.totalCoinsText = Add<Text>(Path(screen, "Bg"), "Coins");
+        GameObject bg = Node(screen, "Bg");
+        handler.lockedButton = Node(bg, "Locked");
+        handler.selectButton = Node(bg, "Select");
+        handler.unlockAllButton = Node(bg, "UnlockAll");
+        Node(bg, "WatchVideo");
+        handler.totalCoinsText = Add<Text>(bg, "Coins");
         handler.menuScript = menu;
     }
 
-    static LetterTyping Story(GameObject canvas, string name, string text)
+    static GameObject Story(GameObject canvas, string name, string text)
     {
         GameObject story = Node(canvas, name, false);
         LetterTyping typing = Node(story, "Text").AddComponent<LetterTyping>();
         typing.MyText = typing.gameObject.AddComponent<Text>();
         typing.GameStoryString = text;
         typing.Ok = Node(story, "OK", false);
-        return typing;
+        return story;
     }
 
     public static void MainMenu()
@@ -160,8 +161,8 @@ public static class Scenes
         m.unlockAllCharsDialogueHalloween = Node(m.robotSelectionHaloloween, "Unlock All Chars Dialogue");
         CharacterScreen(Node(null, "Robots Halloween").AddComponent<CharacterHalloweenSel>(), m.robotSelectionHaloloween, m);
 
-        m.GameStoryObject = Story(canvas, "Story", "Parachute onto the unknown lsland where the fight for survival begins. Explore the battleground using map, loot, survive, and shoot to defeat your rivals.").transform.parent.gameObject;
-        m.GameStoryObjectHorror = Story(canvas, "Story Halloween", "Its survival fight of evil forces with the mission to complete the skeleton of ancient devil for his resurrection!").transform.parent.gameObject;
+        m.GameStoryObject = Story(canvas, "Story", "Parachute onto the unknown lsland where the fight for survival begins. Explore the battleground using map, loot, survive, and shoot to defeat your rivals.");
+        m.GameStoryObjectHorror = Story(canvas, "Story Halloween", "Its survival fight of evil forces with the mission to complete the skeleton of ancient devil for his resurrection!");
 
         // The store: its cards, the warning and the balances.
         StoreHandlerScript store = Node(canvas, "Store", false).AddComponent<StoreHandlerScript>();
@@ -342,7 +343,7 @@ public static class Scenes
         level.charachters = new GameObject[6];
         for (int i = 0; i < 6; i++)
         {
-            level.charachters[i] = Node(Path(level.gameObject, "Characters"), "Character " + i, false);
+            level.charachters[i] = Node(Path(level.gameObject, "Characters"), "Character " + i);
         }
 
         level.Enemies = Node(level.gameObject, "Enemies", false);
