@@ -29,8 +29,6 @@ namespace UnityEngine
             float d = to.magnitude;
             return d <= maxDistanceDelta || d == 0 ? target : current + to * (maxDistanceDelta / d);
         }
-
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public struct Quaternion
