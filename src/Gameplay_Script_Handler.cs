@@ -793,8 +793,8 @@ SoundManager_Script._instance.gp_Sound_Stop();
 			{
 
 				// The next level unlocks only when the level just played is the highest one
-				// unlocked. Replaying an earlier level leaves progress as it is.
-				if (PlayerPrefs.GetInt (MyGameConstants.currentLevelPrefHalloween, 1) == PlayerPrefs.GetInt (MyGameConstants.unlockedLevelPrefHalloween, 1)) {
+				// unlocked and not the scene's last. Replaying an earlier level leaves progress as it is.
+				if (PlayerPrefs.GetInt (MyGameConstants.currentLevelPrefHalloween, 1) == PlayerPrefs.GetInt (MyGameConstants.unlockedLevelPrefHalloween, 1) && PlayerPrefs.GetInt (MyGameConstants.unlockedLevelPrefHalloween, 1) < totalLevels.Length - 1) {
 				
 				PlayerPrefs.SetInt (MyGameConstants.unlockedLevelPrefHalloween, PlayerPrefs.GetInt (MyGameConstants.unlockedLevelPrefHalloween, 1) + 1);
 				
@@ -804,7 +804,7 @@ SoundManager_Script._instance.gp_Sound_Stop();
 
 			}
 			else{
-			if (PlayerPrefs.GetInt (MyGameConstants.currentLevelPref, 1) == PlayerPrefs.GetInt (MyGameConstants.unlockedLevelPref, 1)) {
+			if (PlayerPrefs.GetInt (MyGameConstants.currentLevelPref, 1) == PlayerPrefs.GetInt (MyGameConstants.unlockedLevelPref, 1) && PlayerPrefs.GetInt (MyGameConstants.unlockedLevelPref, 1) < totalLevels.Length - 1) {
 				
 				PlayerPrefs.SetInt (MyGameConstants.unlockedLevelPref, PlayerPrefs.GetInt (MyGameConstants.unlockedLevelPref, 1) + 1);
 				

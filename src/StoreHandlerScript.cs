@@ -116,7 +116,7 @@ public class StoreHandlerScript : MonoBehaviour, IGSSInAppPurchases, RewardedVid
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        if (MyGameConstants.getCash() > priceOfHealth)
+        if (MyGameConstants.getCash() >= priceOfHealth)
         {
             PlayerPrefs.SetInt(MyGameConstants.healthFactor, 2);
             MyGameConstants.SetCash(MyGameConstants.getCash() - priceOfHealth);
@@ -137,7 +137,7 @@ public class StoreHandlerScript : MonoBehaviour, IGSSInAppPurchases, RewardedVid
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        if (MyGameConstants.getCash() > priceOfGernades)
+        if (MyGameConstants.getCash() >= priceOfGernades)
         {
             PlayerPrefs.SetInt(MyGameConstants.gernadesQuantity, PlayerPrefs.GetInt(MyGameConstants.gernadesQuantity, 0) + 3);
             MyGameConstants.SetCash(MyGameConstants.getCash() - priceOfGernades);

@@ -251,6 +251,14 @@ public class GameplayTests : GameTest
         Run("send GamePlay AllEnemiesKilled", "wait 2.1");
         Assert.Equal(2, Pref(MyGameConstants.unlockedLevelPrefHalloween));
         Assert.Equal(3, Pref(MyGameConstants.unlockedLevelPref));
+
+        // The last level unlocks nothing past the list.
+        PlayerPrefs.SetInt(MyGameConstants.unlockedLevelPref, 6);
+        PlayerPrefs.SetInt(MyGameConstants.XP, 0);
+        Play(6);
+        Run("send GamePlay AllEnemiesKilled", "wait 2.1", "send GamePlay next_button_pressed", "wait 1.2");
+        Assert.Equal(6, Pref(MyGameConstants.unlockedLevelPref));
+        Assert.True(Shown("Canvas/Level Selection"));
     }
 
     [Fact]

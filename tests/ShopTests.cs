@@ -95,25 +95,26 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J17_DoubleHealthAndGrenades_ForMoreCashThanThePrice()
+    public void J17_DoubleHealthAndGrenades_ForCashOfAtLeastThePrice()
     {
-        MyGameConstants.SetCash(1500);
+        MyGameConstants.SetCash(1000);
         Load("MainMenu");
         Run("send Canvas/Store SetActive true", "send Canvas/Store DoubleHealth");
         Assert.Equal(2, Pref(MyGameConstants.healthFactor));
-        Assert.Equal(500, MyGameConstants.getCash());
+        Assert.Equal(0, MyGameConstants.getCash());
         Assert.True(Shown("Canvas/Store/Warning"));
         Assert.StartsWith("You have successfully bought Double health", Get<Text>("Canvas/Store/Warning/Text").text);
         Assert.False(Shown("Canvas/Store/Dialogue/Cards/Double Health"));
 
+        MyGameConstants.SetCash(499);
         Run("send Canvas/Store WarningDialogue false", "send Canvas/Store Buy3Gernades");
         Assert.Equal("Dont have Enough Cash: 500", Get<Text>("Canvas/Store/Warning/Text").text);
         Assert.Equal(0, Pref(MyGameConstants.gernadesQuantity));
-        MyGameConstants.SetCash(501);
+        MyGameConstants.SetCash(500);
         Run("send Canvas/Store Buy3Gernades");
         Assert.Equal(3, Pref(MyGameConstants.gernadesQuantity));
         Assert.Equal("3", Get<Text>("Canvas/Store/Grenades").text);
-        Assert.Equal("1", Get<Text>("Canvas/Store/Cash").text);
+        Assert.Equal("0", Get<Text>("Canvas/Store/Cash").text);
     }
 
     [Fact]
