@@ -42,7 +42,9 @@ public static class Program
                 Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
             case "trigger":
-                Engine.Find(words[1]).SendMessage("OnTriggerEnter", Engine.Find(words[2]).GetComponent<Collider>());
+                GameObject zone = Engine.Find(words[1]), other = Engine.Find(words[2]);
+                if (zone == null || other == null) Debug.LogError("no object at " + (zone == null ? words[1] : words[2]));
+                else zone.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
                 Engine.Frame();
                 break;
             case "screen":

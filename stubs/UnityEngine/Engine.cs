@@ -108,7 +108,8 @@ namespace UnityEngine
             return root.transform.Find(parts[1])?.gameObject;
         }
 
-        // The renderer's stand-in: every active object with its text, fill, button state and GUI labels.
+        // The renderer's stand-in: every active object that is not scaled to zero, with its text and its
+        // colour, fill, sprite, button state, a playing animation and the GUI labels.
         public static string ScreenText()
         {
             StringBuilder sb = new StringBuilder();
@@ -119,14 +120,18 @@ namespace UnityEngine
 
         static void Print(GameObject go, string path, StringBuilder sb)
         {
-            if (!go.activeInHierarchy) return;
+            if (!go.activeInHierarchy || go.transform.localScale.magnitude == 0) return;
             sb.Append(path);
             Text text = go.GetComponent<Text>();
             if (text != null) sb.Append(" text=\"" + text.text + "\"");
+            if (text != null && !text.color.Equals(Color.white)) sb.Append(string.Format(CultureInfo.InvariantCulture, " color=RGBA({0}, {1}, {2}, {3})", text.color.r, text.color.g, text.color.b, text.color.a));
             Image image = go.GetComponent<Image>();
             if (image != null) sb.Append(" fill=" + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+            if (image != null && image.sprite != null) sb.Append(" sprite=" + image.sprite.name);
             Button button = go.GetComponent<Button>();
             if (button != null) sb.Append(" interactable=" + button.interactable);
+            Animation animation = go.GetComponent<Animation>();
+            if (animation != null && animation.isPlaying) sb.Append(" playing");
             sb.AppendLine();
             foreach (Transform child in go.transform.children.ToList()) Print(child.gameObject, path + "/" + child.name, sb);
         }
