@@ -29,7 +29,8 @@ public class LetterTyping : MonoBehaviour
 
     IEnumerator StartTextAnimation(string str)
     {
-        // Waits one second before the first letter appears.
+        // Clears the text of an earlier run, then waits one second before the first letter appears.
+        MyText.text = "";
         yield return new WaitForSeconds(1);
 
 

@@ -74,7 +74,6 @@ public class HudTests : GameTest
         Assert.Equal("它的生存与邪恶力量的战斗与使命完成的骷髅古代魔鬼的复活！", Get<Text>("Canvas/Story Halloween/Text").text);
 
         Run("send Canvas/Story SetActive false");
-        story.text = "";
         Get<LetterTyping>("Canvas/Story/Text").GameStoryString = "Hold on";
         Run("send Canvas/Story SetActive true", "wait 1.1");
         Assert.InRange(story.text.Length, 1, 6);
