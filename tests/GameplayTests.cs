@@ -28,7 +28,7 @@ public class GameplayTests : GameTest
     static WeaponBehavior Weapon(int level, int slot) { return Get<WeaponBehavior>("Level " + level + "/MainFPS/Player/Weapons/Weapon " + slot); }
 
     [Fact]
-    public void J20_LevelStart_SetsUpTheStoredLevel()
+    public void LevelStart_SetsUpTheStoredLevel()
     {
         PlayerPrefs.SetInt(MyGameConstants.weaponsPref + 3, 1);
         PlayerPrefs.SetInt(MyGameConstants.characterPrefs, 2);
@@ -79,7 +79,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J21_ObjectivesOk_StartsTheFight()
+    public void ObjectivesOk_StartsTheFight()
     {
         Play(3, ok: false);
         Run("send GamePlay Ok_dailoug_pressed");
@@ -94,7 +94,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J22_Kills_CountThenCompleteOrShowTheTask()
+    public void Kills_CountThenCompleteOrShowTheTask()
     {
         Play(1);
         Kill(1, 1);
@@ -126,7 +126,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J23_Level2Props_CountUpToEightThenComplete()
+    public void Level2Props_CountUpToEightThenComplete()
     {
         Play(2);
         Run("trigger \"Level 2/Props/Prop 1\" \"Level 2/MainFPS/Player\"");
@@ -146,7 +146,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J24_Pickups_CompleteTheLevelOrPlayTheSkeletonCutscene()
+    public void Pickups_CompleteTheLevelOrPlayTheSkeletonCutscene()
     {
         Play(3);
         Kill(3, 3);
@@ -179,7 +179,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J25_PauseAndResume()
+    public void PauseAndResume()
     {
         Play(2);
         Run("key Escape");
@@ -203,7 +203,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J26_Fail_TakesEnergyFreezesAndCountsOnlyTheFirstEnd()
+    public void Fail_TakesEnergyFreezesAndCountsOnlyTheFirstEnd()
     {
         Play(1);
         Run("send GamePlay PlayerDied", "send GamePlay AllEnemiesKilled", "wait 2.1");
@@ -229,7 +229,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J27_Complete_UnlocksTheNextLevelAndPaysXpOnce()
+    public void Complete_UnlocksTheNextLevelAndPaysXpOnce()
     {
         PlayerPrefs.SetInt(MyGameConstants.XP, 1000);
         Play(2);
@@ -262,7 +262,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J28_AfterTheLevel_RestartHomeAndNext()
+    public void AfterTheLevel_RestartHomeAndNext()
     {
         Play(1);
         PlayerPrefs.SetInt(MyGameConstants.EnergyBars, 1);
@@ -297,7 +297,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J29_InGamePurchases_UnpaidResumeTimePaidGrant()
+    public void InGamePurchases_UnpaidResumeTimePaidGrant()
     {
         Play(3);
         WeaponBehavior active = Get<FPSPlayer>("Level 3/MainFPS/Player").WeaponBehaviorComponent;
@@ -337,7 +337,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J30_Cutscene_ThenLandingShowsTheObjectives()
+    public void Cutscene_ThenLandingShowsTheObjectives()
     {
         Play(6, ok: false);
         Assert.True(Shown("Level 6/Cut Scene/Plane"));
@@ -352,7 +352,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J31_RateUsAndNotNow()
+    public void RateUsAndNotNow()
     {
         Play(1);
         Run("send GamePlay rateUSButton");

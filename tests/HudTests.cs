@@ -17,7 +17,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J32_Timer_CountsDownTurnsRedAndFailsAtZero()
+    public void Timer_CountsDownTurnsRedAndFailsAtZero()
     {
         Play(1);
         TimeScript timer = Get<TimeScript>("Level 1/Timer");
@@ -38,7 +38,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J33_GrenadeCount_FollowsItsWeaponsAmmo()
+    public void GrenadeCount_FollowsItsWeaponsAmmo()
     {
         Play(1);
         Text count = Get<Text>("Level 1/MainFPS/Player/Grenades");
@@ -49,7 +49,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J34_Skeleton_ShowsThePartsUpToTheLevelAndAnimatesTheNewest()
+    public void Skeleton_ShowsThePartsUpToTheLevelAndAnimatesTheNewest()
     {
         Play(3, halloween: true);
         Assert.True(Shown("Canvas/HUD/Skeleton/Part 3"));
@@ -62,7 +62,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J35_Story_KnownTextsAreTranslatedOthersTypedAsGiven()
+    public void Story_KnownTextsAreTranslatedOthersTypedAsGiven()
     {
         Load("MainMenu");
         Run("send Canvas/Story SetActive true", "wait 1.05");
@@ -84,7 +84,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J36_CameraOnSpline_WaitsForUpThenMoves()
+    public void CameraOnSpline_WaitsForUpThenMoves()
     {
         Play(6);
         Run("wait 0.1", "screen");
@@ -101,7 +101,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J37_GroundTrigger_InvokesAsSetAndPushesWalkers()
+    public void GroundTrigger_InvokesAsSetAndPushesWalkers()
     {
         Play(6);
         EventCollisionTrigger ground = Get<EventCollisionTrigger>("Level 6/Land Scene/Ground");
@@ -135,7 +135,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void J38_StoredBlocks_InflateBackToTheInput()
+    public void StoredBlocks_InflateBackToTheInput()
     {
         byte[] data = Enumerable.Range(0, 70000).Select(i => (byte)(i * 7)).ToArray();
         DeflateInput input = new DeflateInput { Buffer = data, StartIndex = 0, Count = data.Length };

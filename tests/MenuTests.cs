@@ -8,7 +8,7 @@ public class MenuTests : GameTest
     static string Id(int slot) { return PELDERIXInAppPurchases.instance.SKUS[slot].ID; }
 
     [Fact]
-    public void J1_OpenMenu_FirstVisitFillsEnergyAndLaterVisitsShowTheStoredBars()
+    public void OpenMenu_FirstVisitFillsEnergyAndLaterVisitsShowTheStoredBars()
     {
         Load("MainMenu");
         Assert.Equal(6, Pref(MyGameConstants.EnergyBars));
@@ -36,7 +36,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J2_Play_TypesTheStoryOnceThenOpensTheLevelList()
+    public void Play_TypesTheStoryOnceThenOpensTheLevelList()
     {
         Load("MainMenu");
         Run("send Menu playButton", "wait 1.2");
@@ -56,7 +56,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_PlayLevel_LoadsAnUnlockedLevelWithEnergyOnly()
+    public void PlayLevel_LoadsAnUnlockedLevelWithEnergyOnly()
     {
         Load("MainMenu");
         Run("send Menu PlayLevel 2");
@@ -74,7 +74,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_HalloweenMode_OpensItsCharacterScreenThenItsLevels()
+    public void HalloweenMode_OpensItsCharacterScreenThenItsLevels()
     {
         Load("MainMenu");
         Run("send Menu HalloweenModeUnlockChecker");
@@ -94,7 +94,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_HalloweenNotice_StaysHiddenPastFiveLevels()
+    public void HalloweenNotice_StaysHiddenPastFiveLevels()
     {
         PlayerPrefs.SetInt(MyGameConstants.unlockedLevelPref, 6);
         Load("MainMenu");
@@ -103,7 +103,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J5_BackFromGameplay_OpensTheDueCharacterOnceElseTheLevelList()
+    public void BackFromGameplay_OpensTheDueCharacterOnceElseTheLevelList()
     {
         PlayerPrefs.SetString("Coming_From_GP", "Yes");
         PlayerPrefs.SetInt(MyGameConstants.characterSelection, 1);
@@ -127,7 +127,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J6_BackAndEscape_LeaveEitherLevelListElseAskForTheExitAd()
+    public void BackAndEscape_LeaveEitherLevelListElseAskForTheExitAd()
     {
         Load("MainMenu");
         Run("send Menu playButton", "wait 1.2", "key Escape");
@@ -144,7 +144,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_Energy_TwoBarsForXpThenFullAndAVideoGivesTwo()
+    public void Energy_TwoBarsForXpThenFullAndAVideoGivesTwo()
     {
         Load("MainMenu");
         PlayerPrefs.SetInt(MyGameConstants.EnergyBars, 4);
@@ -194,7 +194,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J8_UnlockLevelByVideo_InTheCurrentMode()
+    public void UnlockLevelByVideo_InTheCurrentMode()
     {
         Load("MainMenu");
         Run("send Menu playButton", "wait 1.2", "send Menu showRewardedAd true");
@@ -213,7 +213,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J9_SettingsAndAbout_SetQualityAndOpenLinks()
+    public void SettingsAndAbout_SetQualityAndOpenLinks()
     {
         Load("MainMenu");
         Run("send Menu settingsDialoug true");
@@ -243,7 +243,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J10_MenuPurchases_UnpaidChangeNothing()
+    public void MenuPurchases_UnpaidChangeNothing()
     {
         Load("MainMenu");
         string before = PlayerPrefs.Dump();
@@ -260,7 +260,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J10_MenuPurchases_PaidGrantEach()
+    public void MenuPurchases_PaidGrantEach()
     {
         Load("MainMenu");
         Menus_Script_Handler menu = Menus_Script_Handler.msh;
@@ -298,7 +298,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J11_CharacterScreen_OpensOnTheDueCharacterUnlocksForXpAndSelects()
+    public void CharacterScreen_OpensOnTheDueCharacterUnlocksForXpAndSelects()
     {
         PlayerPrefs.SetInt(MyGameConstants.XP, 3200);
         Load("MainMenu");
@@ -323,7 +323,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J11_HalloweenCharacters_UseTheirOwnKeys()
+    public void HalloweenCharacters_UseTheirOwnKeys()
     {
         PlayerPrefs.SetInt(MyGameConstants.XP, 2200);
         Load("MainMenu");
@@ -335,7 +335,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J12_StoreButtons_OneInstanceAcrossScenesDisablesWhatWasBought()
+    public void StoreButtons_OneInstanceAcrossScenesDisablesWhatWasBought()
     {
         PlayerPrefs.SetInt(MyGameConstants.GodMode, 1);
         PlayerPrefs.SetInt(MyGameConstants.unlockedLevelPref, 6);

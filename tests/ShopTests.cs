@@ -15,7 +15,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J13_BrowseWeapons_WrapsAndShowsPriceOrSelect()
+    public void BrowseWeapons_WrapsAndShowsPriceOrSelect()
     {
         OpenWeapons(0);
         Assert.True(Shown("Canvas/Weapons/Stand/Weapon 0"));
@@ -36,7 +36,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J14_BuyWeapon_ForCashElseNotEnoughCoins_AndUnlockAll()
+    public void BuyWeapon_ForCashElseNotEnoughCoins_AndUnlockAll()
     {
         OpenWeapons(3000);
         Run("send Canvas/Weapons RightButtonPressed", "send Canvas/Weapons BuyWeapon");
@@ -62,7 +62,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J15_SelectWeapon_StoresItAndLoadsGameplay_StoreOpensAndCloses()
+    public void SelectWeapon_StoresItAndLoadsGameplay_StoreOpensAndCloses()
     {
         OpenWeapons(0);
         Run("send Canvas/Weapons onStoreClick true");
@@ -78,7 +78,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J16_OpenStore_ShowsBalancesAndButtonStates()
+    public void OpenStore_ShowsBalancesAndButtonStates()
     {
         MyGameConstants.SetCash(1234);
         PlayerPrefs.SetInt(MyGameConstants.gernadesQuantity, 2);
@@ -95,7 +95,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J17_DoubleHealthAndGrenades_ForCashOfAtLeastThePrice()
+    public void DoubleHealthAndGrenades_ForCashOfAtLeastThePrice()
     {
         MyGameConstants.SetCash(1000);
         Load("MainMenu");
@@ -118,7 +118,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J18_StoreVideos_Give200CashOrOneGrenade()
+    public void StoreVideos_Give200CashOrOneGrenade()
     {
         Load("MainMenu");
         Run("send Canvas/Store SetActive true", "send Canvas/Store WatchVideoClickedForCash");
@@ -130,7 +130,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J19_StorePacks_UnpaidNothingPaidGrants()
+    public void StorePacks_UnpaidNothingPaidGrants()
     {
         Load("MainMenu");
         Run("send Canvas/Store SetActive true");
