@@ -384,9 +384,9 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases,Rewarde
 	/// Secondary objectives index objectiveTexts with the given value as it stands, with no minus
 	/// one, and do not set showingPrimaryObjectives.
 	/// </summary>
-	void initializeObjective_Text(int temp)
+	void initializeObjective_Text(int textIndex)
 	{
-		objectives.text = objectiveTexts [temp];
+		objectives.text = objectiveTexts [textIndex];
 		objective_dailoug.SetActive (true);
 
 
@@ -406,9 +406,9 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases,Rewarde
         initializeObjective_Text();
     }
 
-    public void showSecondaryObjectives(int temp)
+    public void showSecondaryObjectives(int textIndex)
     {
-        initializeObjective_Text(temp);
+        initializeObjective_Text(textIndex);
     }
 
 	public float GetYRotation(){
@@ -599,8 +599,8 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases,Rewarde
 		// enemies pausing
 
 		AI[] enemies = totalLevels [selectedLevel_Prefs].GetComponent<LevelModel>().Enemies.GetComponentsInChildren<AI>();
-		foreach (var temp in enemies) {
-			temp.enabled = false;
+		foreach (var enemy in enemies) {
+			enemy.enabled = false;
 		}
 	}
 
@@ -639,9 +639,9 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases,Rewarde
 		// Enemies are found again here. spawned is set to true on every AI before each one is
 		// re-enabled.
 		AI[] enemies = totalLevels [selectedLevel_Prefs].GetComponent<LevelModel>().Enemies.GetComponentsInChildren<AI>();
-		foreach (var temp in enemies) {
-			temp.spawned=true;
-			temp.enabled = true;
+		foreach (var enemy in enemies) {
+			enemy.spawned=true;
+			enemy.enabled = true;
 		}
 	}
 
@@ -736,11 +736,11 @@ SoundManager_Script._instance.gp_Sound_Stop();
 			hide_all_game_play_buttons ();  // hide all game play buttons 
 			Handheld.Vibrate();
 
-			// Random.Range with int arguments leaves out the upper bound, so temp is 0 to 4.
+			// Random.Range with int arguments leaves out the upper bound, so failTextIndex is 0 to 4.
 			// FailTexts needs at least 5 entries.
-			int temp = UnityEngine.Random.Range (0, 5);
+			int failTextIndex = UnityEngine.Random.Range (0, 5);
 
-			FailTextBox.text = FailTexts [temp];
+			FailTextBox.text = FailTexts [failTextIndex];
 				for(int i=0 ; i<FailTexts.Length ; i++)
 				{
 					Debug.Log("text33333333= "+FailTexts[i]);

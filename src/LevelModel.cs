@@ -44,9 +44,9 @@ public class LevelModel : MonoBehaviour {
         Environment.SetActive(true);
 
         PlayerWeapons pw = player.weaponObj.GetComponent<PlayerWeapons>();
-        int totoalWeapons = pw.maxWeapons;
+        int totalWeapons = pw.maxWeapons;
         // Ownership is stored per slot as the weapons pref key plus the slot index; 1 means owned.
-        for (int e = 0; e < totoalWeapons; e++)
+        for (int e = 0; e < totalWeapons; e++)
         {
             if (PlayerPrefs.GetInt(MyGameConstants.weaponsPref + e, 0) == 1)
             {

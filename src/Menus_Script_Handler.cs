@@ -406,30 +406,30 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases , RewardedV
         }
     }
 
-	public void aboutUsDialoug(bool temp)
+	public void aboutUsDialoug(bool show)
 	{
 		if (SoundManager_Script._instance != null)
 		{
 			SoundManager_Script._instance.buttonClickSound ();
 		}
 
-		if (temp) {
+		if (show) {
 			aboutUs_Dialoug.SetActive (true);
-		} else if (!temp) {
+		} else if (!show) {
 			aboutUs_Dialoug.SetActive (false);
 		}
 	}
 
-	public void settingsDialoug(bool temp)
+	public void settingsDialoug(bool show)
 	{
 		if (SoundManager_Script._instance != null)
 		{
 			SoundManager_Script._instance.buttonClickSound ();
 		}
 
-		if (temp) {
+		if (show) {
 			settings_Dialoug.SetActive (true);
-		} else if (!temp) {
+		} else if (!show) {
 			settings_Dialoug.SetActive (false);
 		}
 	}
@@ -534,13 +534,13 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases , RewardedV
     /// </summary>
     public IEnumerator GameStoryPlayed()
     {
-        foreach (Text nl in GameStoryObjectHorror.GetComponentsInChildren<Text>())
+        foreach (Text label in GameStoryObjectHorror.GetComponentsInChildren<Text>())
         {
-            Debug.Log("beijinggushi  111 = " + nl.text);
+            Debug.Log("beijinggushi  111 = " + label.text);
         }
-        foreach (Text nl in GameStoryObject.GetComponentsInChildren<Text>())
+        foreach (Text label in GameStoryObject.GetComponentsInChildren<Text>())
         {
-            Debug.Log("beijinggushi  222 = " + nl.text);
+            Debug.Log("beijinggushi  222 = " + label.text);
         }
         if (MyGameConstants.HalloweenMode)
         {
@@ -624,14 +624,14 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases , RewardedV
     /// indices must exist in the project's quality list. Passing false to SetQualityLevel skips the
     /// expensive changes, and antiAliasing is then set directly.
     /// </summary>
-    public void changeQuality_Settings(int temp)
+    public void changeQuality_Settings(int quality)
 	{
 		if (SoundManager_Script._instance != null)
 		{
 			SoundManager_Script._instance.buttonClickSound ();
 		}
 
-		switch (temp) {
+		switch (quality) {
 		case 1:
 			QualitySettings.SetQualityLevel (1,false);
 			QualitySettings.vSyncCount = 0;
@@ -1282,10 +1282,10 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases , RewardedV
     }
     private void OnShowText(Transform parent)
     {
-        Text[] textTemp = parent.transform.GetComponentsInChildren<Text>();
-        for (int i = 0; i < textTemp.Length; i++)
+        Text[] texts = parent.transform.GetComponentsInChildren<Text>();
+        for (int i = 0; i < texts.Length; i++)
         {
-            Debug.Log("字体父对象的名字是：" + textTemp[i].transform.parent.name + "字体的名字是：" + textTemp[i].transform.name+"字体是"+ textTemp[i].text);
+            Debug.Log("字体父对象的名字是：" + texts[i].transform.parent.name + "字体的名字是：" + texts[i].transform.name+"字体是"+ texts[i].text);
         }
     }
     /// <summary>

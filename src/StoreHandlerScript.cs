@@ -54,22 +54,22 @@ public class StoreHandlerScript : MonoBehaviour, IGSSInAppPurchases, RewardedVid
         WarningText.gameObject.SetActive(false);
 
     }
-    public void BuyButtonClicked(int temp)
+    public void BuyButtonClicked(int pack)
     {
-        Debug.Log("StoreHandlerScript-----BuyButtonClicked  = " + temp);
+        Debug.Log("StoreHandlerScript-----BuyButtonClicked  = " + pack);
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
         if (!testing)
         {
-            PELDERIXInAppPurchases.PurchaseItem(PELDERIXInAppPurchases.instance.SKUS[temp + 1].ID, this);
+            PELDERIXInAppPurchases.PurchaseItem(PELDERIXInAppPurchases.instance.SKUS[pack + 1].ID, this);
         }
 
         else
         {
             CustomAnalytics.logDesignEvent("Buying 500 Cash");
-            MyGameConstants.AddCash(500 * temp);
+            MyGameConstants.AddCash(500 * pack);
             cashText.text = MyGameConstants.getCash().ToString();
         }
 
@@ -176,13 +176,13 @@ public class StoreHandlerScript : MonoBehaviour, IGSSInAppPurchases, RewardedVid
         cashText.text = MyGameConstants.getCash().ToString();
     }
 
-    public void WarningDialogue(bool temp)
+    public void WarningDialogue(bool show)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        TextDialogue.SetActive(temp);
+        TextDialogue.SetActive(show);
     }
 
 

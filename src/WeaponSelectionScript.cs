@@ -132,19 +132,19 @@ public class WeaponSelectionScript : MonoBehaviour
         }
     }
 
-    public void onStoreClick(bool temp)
+    public void onStoreClick(bool show)
     {
-		Debug.Log("WeaponSelectionScript  onStoreClick--------------->"+temp);
+		Debug.Log("WeaponSelectionScript  onStoreClick--------------->"+show);
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        _storeDialogue.SetActive(temp);
+        _storeDialogue.SetActive(show);
 
 		if (base.gameObject.activeInHierarchy)
 		{
-			_weapons[_currentWeapon].transform.parent.gameObject.SetActive(!temp);
-			_dialogue.SetActive(!temp);
+			_weapons[_currentWeapon].transform.parent.gameObject.SetActive(!show);
+			_dialogue.SetActive(!show);
 		}
 
     }
