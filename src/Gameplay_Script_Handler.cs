@@ -1216,7 +1216,7 @@ SoundManager_Script._instance.gp_Sound_Stop();
 	}
 
 	private void OnShowText(Transform parent) {
-		Text[] texts = parent.transform.GetComponentsInChildren<Text>();
+		Text[] texts = parent.GetComponentsInChildren<Text>();
 		for (int i = 0; i < texts.Length; i++) {
 			Debug.Log("字体父对象的名字是："+texts[i].transform.parent.name+"字体的名字是："+texts[i].transform.name+"字体是"+texts[i].text);
 		}

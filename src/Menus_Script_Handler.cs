@@ -271,20 +271,20 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases , RewardedV
 
         // These buttons are hidden by scaling to zero rather than deactivating, so they keep their
         // layout slots and scripts but cannot be seen or tapped.
-        settings_Dialoug.transform.Find("Dialoug/Other Buttons/Rate Us").transform.localScale = Vector2.zero;
-        settings_Dialoug.transform.Find("Dialoug/Other Buttons/Remove_Ads").transform.localScale = Vector2.zero;
-        settings_Dialoug.transform.Find("Dialoug/Other Buttons/Privacy_Policy").transform.localScale = Vector2.zero;
-        EnergyFillerDialogue.transform.Find("BG/Dialogue/WatchVideo").transform.localScale = Vector2.zero;
-        settings_Dialoug.transform.parent.Find("Main Menu/MM_Buttons/More Apps").transform.localScale = Vector2.zero;
+        settings_Dialoug.transform.Find("Dialoug/Other Buttons/Rate Us").localScale = Vector2.zero;
+        settings_Dialoug.transform.Find("Dialoug/Other Buttons/Remove_Ads").localScale = Vector2.zero;
+        settings_Dialoug.transform.Find("Dialoug/Other Buttons/Privacy_Policy").localScale = Vector2.zero;
+        EnergyFillerDialogue.transform.Find("BG/Dialogue/WatchVideo").localScale = Vector2.zero;
+        settings_Dialoug.transform.parent.Find("Main Menu/MM_Buttons/More Apps").localScale = Vector2.zero;
 
         // Sound settings are centred horizontally between their own position and the hidden Rate
         // Us button; y and z are kept.
-        Vector3 pos1 = settings_Dialoug.transform.Find("Dialoug/Other Buttons/Rate Us").transform.localPosition;
-        Vector3 pos2 = settings_Dialoug.transform.Find("Dialoug/Sounds Settings").transform.localPosition;
-        settings_Dialoug.transform.Find("Dialoug/Sounds Settings").transform.localPosition = new Vector3((pos1.x + pos2.x) / 2, pos2.y, pos2.z);
+        Vector3 pos1 = settings_Dialoug.transform.Find("Dialoug/Other Buttons/Rate Us").localPosition;
+        Vector3 pos2 = settings_Dialoug.transform.Find("Dialoug/Sounds Settings").localPosition;
+        settings_Dialoug.transform.Find("Dialoug/Sounds Settings").localPosition = new Vector3((pos1.x + pos2.x) / 2, pos2.y, pos2.z);
 
         //Store_Dialoug
-        settings_Dialoug.transform.parent.Find("Store/Dialogue/Cards/1200").transform.localPosition= settings_Dialoug.transform.parent.Find("Store/Dialogue/Cards/Double damage").transform.localPosition;
+        settings_Dialoug.transform.parent.Find("Store/Dialogue/Cards/1200").localPosition= settings_Dialoug.transform.parent.Find("Store/Dialogue/Cards/Double damage").localPosition;
         settings_Dialoug.transform.parent.Find("Store/Dialogue/Cards/God Mode").gameObject.SetActive(false);
         settings_Dialoug.transform.parent.Find("Store/Dialogue/Cards/Double damage").gameObject.SetActive(false);
         settings_Dialoug.transform.parent.Find("Store/Dialogue/Cards/Unlock All Levels").gameObject.SetActive(false);
@@ -1282,7 +1282,7 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases , RewardedV
     }
     private void OnShowText(Transform parent)
     {
-        Text[] texts = parent.transform.GetComponentsInChildren<Text>();
+        Text[] texts = parent.GetComponentsInChildren<Text>();
         for (int i = 0; i < texts.Length; i++)
         {
             Debug.Log("字体父对象的名字是：" + texts[i].transform.parent.name + "字体的名字是：" + texts[i].transform.name+"字体是"+ texts[i].text);
@@ -1303,20 +1303,16 @@ public class Menus_Script_Handler : MonoBehaviour,IGSSInAppPurchases , RewardedV
     }
 
 
-    #region 技锅
+    #region Toast
 
     /// <summary>
     /// An Android toast. It uses AndroidJavaClass, which only works on an Android device.
     /// </summary>
     void toastText(object str)
     {
-        //吉AndroidJavaClass
         AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        //吉AndroidJavaObject
         AndroidJavaObject currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-        //硒AndroidJavaClass
         AndroidJavaClass Toast = new AndroidJavaClass("android.widget.Toast");
-        //舀AndroidJavaObject
         AndroidJavaObject context = currentActivity.Call<AndroidJavaObject>("getApplicationContext");
         // Toast.makeText and show must run on the Android UI thread, so the call is posted through
         // runOnUiThread.

@@ -294,7 +294,7 @@ public class StoreHandlerScript : MonoBehaviour, IGSSInAppPurchases, RewardedVid
 
     void Start()
     {
-		Debug.Log("StoreHandlerScript  base--------------->"+base.name);
+		Debug.Log("StoreHandlerScript  base--------------->"+name);
 	}
 
 	//获取父物体的所有子物体（使用递归函数）
@@ -310,7 +310,7 @@ public class StoreHandlerScript : MonoBehaviour, IGSSInAppPurchases, RewardedVid
 
 	private void OnShowText(Transform parent)
 	{
-		Text[] childs = parent.transform.GetComponentsInChildren<Text>();
+		Text[] childs = parent.GetComponentsInChildren<Text>();
 		for (int j = 0; j < childs.Length; j++)
 		{
 			Debug.Log("字体父对象的名字是：" + childs[j].transform.parent.name + "字体的名字是："+ childs[j].transform.name+"字体是"+ childs[j].text);

@@ -141,7 +141,7 @@ public class WeaponSelectionScript : MonoBehaviour
         }
         _storeDialogue.SetActive(show);
 
-		if (base.gameObject.activeInHierarchy)
+		if (gameObject.activeInHierarchy)
 		{
 			_weapons[_currentWeapon].transform.parent.gameObject.SetActive(!show);
 			_dialogue.SetActive(!show);
